@@ -1,0 +1,402 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace App.Collections
+{
+internal sealed partial class CryptoHelper
+{
+    private object PlainText;
+    private object CipherText;
+    private object KeyText;
+    private object IvText;
+
+    private static object cachedSerial;
+    private static bool cachedFlagOne;
+    
+    private static object cachedFallbackSerial;
+    private static bool cachedFlagTwo;
+    
+    private static object cachedSystemSerial;
+    private static bool cachedFlagThree;
+    
+    private static object cachedComputerIdentifier;
+    private static bool cachedFlagFour;
+    
+    private static object cachedCpuIdentifier;
+    private static bool cachedFlagFive;
+    
+    private static object cachedMotherboardSerial;
+    private static bool cachedFlagSix;
+    
+    private static object cachedDiskSerial;
+    private static bool cachedFlagSeven;
+    
+    private static object cachedValueEight;
+    private static bool cachedFlagEight;
+    
+    private static object cachedValueNine;
+    private static bool cachedFlagNine;
+    
+    private static object cachedValueTen;
+    private static bool cachedFlagTen;
+    
+    private static object cachedValueEleven;
+    private static bool cachedFlagEleven;
+    
+    private static object cachedValueTwelve;
+    private static bool cachedFlagTwelve;
+    
+    private static object cachedValueThirteen;
+    private static bool cachedFlagThirteen;
+    
+    private static object cachedValueFourteen;
+    private static bool cachedFlagFourteen;
+    
+    internal void PrepareKeyMaterial()
+    {
+        string q;
+        q = StringTable.Messages.GetString(2696);
+        if (GetTextLength(q) == 12)
+            q = (string) ConcatPair(q, StringTable.Messages.GetString(2748));
+    }
+    
+    public CryptoHelper()
+    {
+        TriggerSetup();
+        PlainText = StringTable.Messages.GetString(2754);
+        KeyText = StringTable.Messages.GetString(2822);
+        CipherText = StringTable.Messages.GetString(2858);
+        IvText = StringTable.Messages.GetString(2926);
+    }
+
+    
+    public byte[] EncryptFileToBytes(string FileName, bool Key)
+    {
+        FileStream FileStream;
+        FileStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+        byte[] buffer;
+        buffer = new byte[GetStreamLength(FileStream)];
+        ReadStreamBytes(FileStream, buffer, 0, buffer.Length);
+        CloseStream(FileStream);
+        MemoryStream MemoryStream;
+        MemoryStream = new MemoryStream();
+        WriteStreamBytes(MemoryStream, buffer, 0, buffer.Length);
+        return EncryptStream(MemoryStream, Key);
+    }
+    
+    public void EncryptTextToFile(string Text, string FileName)
+    {
+        MemoryStream MemoryStream;
+        MemoryStream = new MemoryStream();
+        byte[] Decrypted;
+        Decrypted = (byte[]) EncodeString(GetUnicodeEncoding(), Text);
+        WriteStreamBytes(MemoryStream, Decrypted, 0, Decrypted.Length);
+        byte[] EncryptedFile;
+        EncryptedFile = EncryptStream(MemoryStream, true);
+        CreateDirectory(GetParentDirectory(FileName));
+        FileStream FileStream;
+        FileStream = new FileStream(FileName, FileMode.Create, FileAccess.ReadWrite);
+        WriteStreamBytes(FileStream, EncryptedFile, 0, EncryptedFile.Length);
+        CloseStream(FileStream);
+    }
+    
+    public string DecryptFileToText(string Path)
+    {
+        MemoryStream MemoryStream;
+        MemoryStream = new MemoryStream();
+        FileStream FileStream;
+        FileStream = new FileStream(Path, FileMode.Open, FileAccess.Read);
+        byte[] buffer;
+        buffer = new byte[GetStreamLength(FileStream)];
+        ReadStreamBytes(FileStream, buffer, 0, buffer.Length);
+        CloseStream(FileStream);
+        WriteStreamBytes(MemoryStream, buffer, 0, buffer.Length);
+        byte[] DecryptedFile;
+        DecryptedFile = DecryptStreamToBytes(MemoryStream, true);
+        return (string) DecodeBytes(GetUnicodeEncoding(), DecryptedFile, 0, DecryptedFile.Length);
+    }
+    
+    public byte[] ReadFileBytesWithKey(string Path, byte[] Key)
+    {
+        FileStream FileStream;
+        FileStream = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.Read);
+        byte[] buffer;
+        buffer = new byte[GetStreamLength(FileStream)];
+        ReadStreamBytes(FileStream, buffer, 0, buffer.Length);
+        CloseStream(FileStream);
+        return EncryptToBytes(buffer, Key);
+    }
+    
+    public byte[] EncryptStream(MemoryStream msInput, bool blnKey)
+    {
+        int i = 0;
+        try
+        {
+            string pwd;
+            string iv;
+            pwd = (string) PlainText;
+            iv = (string) KeyText;
+            if (blnKey)
+            {
+                pwd = (string) CipherText;
+                iv = (string) IvText;
+            }
+            byte[] key;
+            key = new byte[GetTextLength(pwd)];
+            for (int j = 0; j < GetTextLength(pwd); j++)
+            {
+                key[j] = CharToByte(GetCharAt(pwd, j));
+            }
+            byte[] ivc;
+            ivc = new byte[GetTextLength(iv)];
+            for (int num = 0; num < GetTextLength(iv); num++)
+            {
+                ivc[num] = CharToByte(GetCharAt(iv, num));
+            }
+            SymmetricAlgorithm symmetricAlgorithm;
+            symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
+            SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
+            ICryptoTransform transform;
+            transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, key, ivc);
+            MemoryStream memoryStream;
+            memoryStream = new MemoryStream();
+            CryptoStream cs;
+            cs = new CryptoStream((Stream) memoryStream, transform, CryptoStreamMode.Write);
+            byte[] inputBytes;
+            inputBytes = (byte[]) ToByteArray(msInput);
+            WriteStreamBytes(cs, inputBytes, 0, inputBytes.Length);
+            FlushCryptoStream(cs);
+            byte[] array;
+            array = (byte[]) ToByteArray(memoryStream);
+            CloseStream(memoryStream);
+            CloseStream(cs);
+            return array;
+        }
+        catch (Exception value)
+        {
+            try
+            {
+                ShowMessage(ConcatFour(StringTable.Messages.GetString(2962), i.ToString(), StringTable.Messages.GetString(2682), value.ToString()));
+            }
+            catch
+            {
+            }
+        }
+        return new byte[1];
+    }
+    
+    public byte[] EncryptBytesWithKey(byte[] msInput, byte[] Key, byte[] IV)
+    {
+        int i = 0;
+        try
+        {
+            byte[] passBytes;
+            passBytes = Key;
+            byte[] passIV;
+            passIV = IV;
+            SymmetricAlgorithm symmetricAlgorithm;
+            symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
+            SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
+            ICryptoTransform transform;
+            transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, passIV, passBytes);
+            MemoryStream memoryStream;
+            memoryStream = new MemoryStream();
+            CryptoStream cs;
+            cs = new CryptoStream((Stream) memoryStream, transform, CryptoStreamMode.Write);
+            byte[] inputBytes;
+            inputBytes = msInput;
+            WriteStreamBytes(cs, inputBytes, 0, inputBytes.Length);
+            FlushCryptoStream(cs);
+            byte[] array;
+            array = (byte[]) ToByteArray(memoryStream);
+            CloseStream(memoryStream);
+            CloseStream(cs);
+            return array;
+        }
+        catch (Exception value)
+        {
+            try
+            {
+                ShowMessage(ConcatFour(StringTable.Messages.GetString(2962), i.ToString(), StringTable.Messages.GetString(2682), value.ToString()));
+            }
+            catch
+            {
+            }
+        }
+        return new byte[1];
+    }
+    
+    public byte[] EncryptBytes(byte[] msInput, bool blnKey)
+    {
+        int i = 0;
+        try
+        {
+            string pwd;
+            string iv;
+            pwd = (string) PlainText;
+            iv = (string) KeyText;
+            if (blnKey)
+            {
+                pwd = (string) CipherText;
+                iv = (string) IvText;
+            }
+            byte[] key;
+            key = new byte[GetTextLength(pwd)];
+            for (int j = 0; j < GetTextLength(pwd); j++)
+            {
+                key[j] = CharToByte(GetCharAt(pwd, j));
+            }
+            byte[] ivc;
+            ivc = new byte[GetTextLength(iv)];
+            for (int num = 0; num < GetTextLength(iv); num++)
+            {
+                ivc[num] = CharToByte(GetCharAt(iv, num));
+            }
+            SymmetricAlgorithm symmetricAlgorithm;
+            symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
+            SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
+            ICryptoTransform transform;
+            transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, key, ivc);
+            MemoryStream memoryStream;
+            memoryStream = new MemoryStream();
+            CryptoStream cs;
+            cs = new CryptoStream((Stream) memoryStream, transform, CryptoStreamMode.Write);
+            byte[] inputBytes;
+            inputBytes = msInput;
+            WriteStreamBytes(cs, inputBytes, 0, inputBytes.Length);
+            FlushCryptoStream(cs);
+            byte[] array;
+            array = (byte[]) ToByteArray(memoryStream);
+            CloseStream(memoryStream);
+            CloseStream(cs);
+            return array;
+        }
+        catch (Exception value)
+        {
+            try
+            {
+                ShowMessage(ConcatFour(StringTable.Messages.GetString(2962), i.ToString(), StringTable.Messages.GetString(2682), value.ToString()));
+            }
+            catch
+            {
+            }
+        }
+        return new byte[1];
+    }
+    
+    public byte[] EncryptStreamWithKey(MemoryStream msInput, byte[] Key, bool blnKey)
+    {
+        int i = 0;
+        try
+        {
+            string iv;
+            iv = (string) KeyText;
+            if (blnKey)
+                iv = (string) IvText;
+            byte[] passBytes;
+            passBytes = Key;
+            byte[] ivc;
+            ivc = new byte[GetTextLength(iv)];
+            for (int j = 0; j < GetTextLength(iv); j++)
+            {
+                ivc[j] = CharToByte(GetCharAt(iv, j));
+            }
+            SymmetricAlgorithm symmetricAlgorithm;
+            symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
+            SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
+            ICryptoTransform transform;
+            transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, passBytes, ivc);
+            MemoryStream memoryStream;
+            memoryStream = new MemoryStream();
+            CryptoStream cs;
+            cs = new CryptoStream((Stream) memoryStream, transform, CryptoStreamMode.Write);
+            byte[] inputBytes;
+            inputBytes = (byte[]) ToByteArray(msInput);
+            WriteStreamBytes(cs, inputBytes, 0, inputBytes.Length);
+            FlushCryptoStream(cs);
+            byte[] array;
+            array = (byte[]) ToByteArray(memoryStream);
+            CloseStream(memoryStream);
+            CloseStream(cs);
+            return array;
+        }
+        catch (Exception value)
+        {
+            try
+            {
+                ShowMessage(ConcatFour(StringTable.Messages.GetString(2962), i.ToString(), StringTable.Messages.GetString(2682), value.ToString()));
+            }
+            catch
+            {
+            }
+        }
+        return new byte[1];
+    }
+    
+    public byte[] DecryptFileToBytes(string Path, bool Key)
+    {
+        MemoryStream MemoryStream;
+        FileStream FileStream;
+        FileStream = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.Read);
+        byte[] buffer;
+        buffer = new byte[GetStreamLength(FileStream)];
+        ReadStreamBytes(FileStream, buffer, 0, buffer.Length);
+        MemoryStream = new MemoryStream();
+        WriteStreamBytes(MemoryStream, buffer, 0, buffer.Length);
+        CloseStream(FileStream);
+        return DecryptStreamToBytes(MemoryStream, Key);
+    }
+    
+    public byte[] DecryptStreamToBytes(MemoryStream msInput, bool blnKey)
+    {
+        try
+        {
+            string pwd;
+            pwd = (string) PlainText;
+            string iv;
+            iv = (string) KeyText;
+            if (blnKey)
+            {
+                pwd = (string) CipherText;
+                iv = (string) IvText;
+            }
+            byte[] key;
+            key = new byte[GetTextLength(pwd)];
+            for (int j = 0; j < GetTextLength(pwd); j++)
+            {
+                key[j] = CharToByte(GetCharAt(pwd, j));
+            }
+            byte[] ivc;
+            ivc = new byte[GetTextLength(iv)];
+            for (int num = 0; num < GetTextLength(iv); num++)
+            {
+                ivc[num] = CharToByte(GetCharAt(iv, num));
+            }
+            SymmetricAlgorithm symmetricAlgorithm;
+            symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
+            SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
+            ICryptoTransform transform;
+            transform = (ICryptoTransform) CreateDecryptor2(symmetricAlgorithm, key, ivc);
+            MemoryStream memoryStream;
+            memoryStream = new MemoryStream();
+            CryptoStream cs;
+            cs = new CryptoStream((Stream) memoryStream, transform, CryptoStreamMode.Write);
+            byte[] inputBytes;
+            inputBytes = (byte[]) ToByteArray(msInput);
+            WriteStreamBytes(cs, inputBytes, 0, inputBytes.Length);
+            FlushCryptoStream(cs);
+            byte[] array;
+            array = (byte[]) ToByteArray(memoryStream);
+            CloseStream(memoryStream);
+            CloseStream(cs);
+            return array;
+        }
+        catch
+        {
+        }
+        return new byte[1];
+    }
+}
+} //end of root namespace
