@@ -2,12 +2,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using SmartCore;
-using SmartCore.Management;
-using SmartCore.NermosDb;
-using SmartCore.Purchase;
-using SmartFrameWork.DB;
-using SmartFrameWork.DB.Query;
-using SmartFrameWork.EDbExpression;
 namespace ScriptLib
 {
     /// <summary>

@@ -1,7 +1,5 @@
-using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using SmartFrameWork;
-using SmartFrameWork.Net.Udp;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -300,8 +300,8 @@ namespace App.Collections
                         // Each key and value goes through the same two substitutions, in the same
                         // order.
                         AddEntry(Source,
-                            ReplaceText(ReplaceText(pairs[pairIndex * 2], StringTable.Messages.GetString(10976), StringTable.Messages.GetString(1974)), StringTable.Messages.GetString(10992), StringTable.Messages.GetString(4720)),
-                            ReplaceText(ReplaceText(pairs[pairIndex * 2 + 1], StringTable.Messages.GetString(10976), StringTable.Messages.GetString(1974)), StringTable.Messages.GetString(10992), StringTable.Messages.GetString(4720)));
+                            ColorCodec.ReplaceText(ColorCodec.ReplaceText(pairs[pairIndex * 2], StringTable.Messages.GetString(10976), StringTable.Messages.GetString(1974)), StringTable.Messages.GetString(10992), StringTable.Messages.GetString(4720)),
+                            ColorCodec.ReplaceText(ColorCodec.ReplaceText(pairs[pairIndex * 2 + 1], StringTable.Messages.GetString(10976), StringTable.Messages.GetString(1974)), StringTable.Messages.GetString(10992), StringTable.Messages.GetString(4720)));
 
                         ++pairIndex;
                     }

@@ -124,7 +124,7 @@ namespace App.Collections {
 
       // This returns the text form from ConvertBytesToText. ComputeObjectHashText hashes the same
       // bytes but returns Base64, so the two strings for one input are not interchangeable.
-      return (string)ConvertBytesToText(hashedBytes);
+      return (string)CompressAndEncode(hashedBytes);
     }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
@@ -191,7 +191,7 @@ namespace App.Collections {
       FileStream fileStream;
       // The file gets the serialized default record, not the data argument, which supplies only
       // the path.
-      ChildRecord record = (ChildRecord)GetDefaultKey();
+      ChildRecord record = (ChildRecord)QueryHardwareInventory();
       content = (byte[])ResolveInstance(record);
       // FileMode.Create replaces an existing file at this path and truncates it to the new
       // content.

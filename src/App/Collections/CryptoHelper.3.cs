@@ -2,9 +2,6 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 using DevExpress.Utils;
-using Interface_Lib;
-using Watcher_Lib;
-using Page_Lib;
 using System.Security.Cryptography;
 using System.IO.Compression;
 using System.Windows;
@@ -76,7 +73,7 @@ namespace App.Collections
 
             if (includeCached)
             {
-                byte[] cachedHash = (byte[])ResolveKeyFromStore(EncodeString(GetUnicodeEncoding(), GetCachedValue()));
+                byte[] cachedHash = (byte[])ResolveKeyFromStore(EncodeString(GetUnicodeEncoding(), ColorCodec.GetCachedValue()));
                 key = (string)ConcatPair(key, cachedHash[3].ToString(StringTable.Messages.iAGT7PZUW(3256)));
                 key = (string)ConcatThree(key, cachedHash[11].ToString(StringTable.Messages.iAGT7PZUW(3256)), StringTable.Messages.iAGT7PZUW(3250));
             }
@@ -147,7 +144,7 @@ namespace App.Collections
                                     // test.
                                     if (GetPropertyByName(GetProperties(instance), StringTable.Messages.iAGT7PZUW(3356)) != null
                                         && GetPropertyValue(GetPropertyByName(GetProperties(instance), StringTable.Messages.iAGT7PZUW(3356))) != null
-                                        && FindSubstringIndex(ToUpperText(GetPropertyValue(GetPropertyByName(GetProperties(instance), StringTable.Messages.iAGT7PZUW(3356))).ToString()), StringTable.Messages.iAGT7PZUW(3378)) >= 0)
+                                        && FindSubstringIndex(ColorCodec.ToUpperText(GetPropertyValue(GetPropertyByName(GetProperties(instance), StringTable.Messages.iAGT7PZUW(3356))).ToString()), StringTable.Messages.iAGT7PZUW(3378)) >= 0)
                                     {
                                         serial = "";
                                     }

@@ -69,7 +69,7 @@ namespace App.Collections
                 {
                     // GetHardwareId takes precedence. The WMI scan runs only when it returns an
                     // empty string.
-                    string serial = (string)GetHardwareId();
+                    string serial = (string)SystemInfo.GetAdapterAddress();
                     if (serial.Length == 0)
                     {
                         serial = string.Empty;
@@ -174,10 +174,10 @@ namespace App.Collections
             {
                 // The flag is set only after LoadSegmentTable returns. If it throws, nothing is
                 // cached and the next call tries again. No empty-string fallback is applied here.
-                jEXdlPritr = LoadSegmentTable();
+                cachedValueTwelve = ReadHardwareIdProperty();
                 cachedFlagTwelve = true;
             }
-            return (string)jEXdlPritr;
+            return (string)cachedValueTwelve;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -229,10 +229,10 @@ namespace App.Collections
         private static string GetCachedDiskIdentifier()
         {
             // The loaded value is cached as returned, with no fallback for an empty result.
-            if (!MF5deksTWV)
+            if (!cachedFlagThirteen)
             {
-                cachedValueThirteen = LoadConfigBlock();
-                MF5deksTWV = true;
+                cachedValueThirteen = ReadHardwareIdFallback();
+                cachedFlagThirteen = true;
             }
             return (string)cachedValueThirteen;
         }
@@ -286,7 +286,7 @@ namespace App.Collections
             {
                 // If LoadHeaderBlock throws, the flag stays unset and the load is retried on the
                 // next call.
-                cachedValueFourteen = LoadHeaderBlock();
+                cachedValueFourteen = ReadHardwareIdAlternate();
                 cachedFlagFourteen = true;
             }
             return (string)cachedValueFourteen;

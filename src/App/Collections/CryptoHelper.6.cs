@@ -197,7 +197,7 @@ namespace App.Collections
 			array[1] = ParseByte(Slice(e.Year.ToString(StringTable.Messages.GetString(3900)), 2, 2));
 			array[2] = IntToByte(e.Month);
 			array[3] = IntToByte(e.Day);
-			return (string)ConvertBytesToText(array);
+			return (string)CompressAndEncode(array);
 		}
 
 		/// <summary>
@@ -256,7 +256,7 @@ namespace App.Collections
 			WriteStreamBytes(memoryStream, e, 0, ((Array)e).Length);
 			SetStreamPosition(memoryStream, 0L);
 			CryptoHelper cryptoHelper = new CryptoHelper();
-			return (string)UnwrapValue(DeflateStream(cryptoHelper, memoryStream, true));
+			return (string)BytesToHex(DeflateStream(cryptoHelper, memoryStream, true));
 		}
 
 		/// <summary>

@@ -147,7 +147,7 @@ namespace App.Collections
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object GetCachedEntry()
             {
-                return SystemInfo.AUQG6gavfV();
+                return SystemInfo.GetAdapterAddress();
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static int AddToList(object list, object item) => ((System.Collections.ArrayList)list).Add(item);
