@@ -171,7 +171,7 @@ namespace ProgressDialog
 				// The brush spans the whole panel rather than e.ClipRectangle, so a partial
 				// repaint still lines up with the rest of the gradient.
 				Rectangle clipRectangle = new Rectangle(0, 0, base.Width, base.Height);
-				LinearGradientBrush linearGradientBrush = new LinearGradientBrush(clipRectangle, color, color2, linearGradientMode);
+				using LinearGradientBrush linearGradientBrush = new LinearGradientBrush(clipRectangle, color, color2, linearGradientMode);
 				if (bellShape)
 				{
 					// With a focus of 0.7, the pure end colour sits 70% of the way across. It
@@ -179,7 +179,7 @@ namespace ProgressDialog
 					linearGradientBrush.SetSigmaBellShape(0.7f);
 				}
 				e.Graphics.FillRectangle(linearGradientBrush, clipRectangle);
-				new SolidBrush(base.ForeColor);
+				using SolidBrush foreColorBrush = new SolidBrush(base.ForeColor);
 			}
 		}
 

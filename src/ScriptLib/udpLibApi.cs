@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SmartFrameWork;
 using UdpLib;
 
@@ -63,8 +64,9 @@ namespace ScriptLib
         /// 14：比例模拟阀稳速模式</param>
         public void SendControl(int mode, int speed, double torque, double throttle, double load, int time)
         {
-            // The argument order must match the placeholders in SEND_CTRL.
-            string send_cmd = string.Format(FC2005Cmd.SEND_CTRL, mode, speed, torque, throttle, load, time);
+            // The argument order must match the placeholders in SEND_CTRL. Numbers are sent with a
+            // decimal point, whatever the culture the script runs under.
+            string send_cmd = string.Format(CultureInfo.InvariantCulture, FC2005Cmd.SEND_CTRL, mode, speed, torque, throttle, load, time);
             SendCommand(send_cmd);
         }
         /// <summary>

@@ -166,8 +166,10 @@ namespace UdpLib
                     AliveButtons();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                SmartFrameWork.Console.WriteLine(ex, "Error");
+                AliveButtons();
             }
         }
 
@@ -179,8 +181,10 @@ namespace UdpLib
 
         private void barButtonItemSetting_ItemClick(object sender, ItemClickEventArgs e)
         {
-            RemoteSettingDialog f = new RemoteSettingDialog();
-            _ = f.ShowDialog();
+            using (RemoteSettingDialog f = new RemoteSettingDialog())
+            {
+                _ = f.ShowDialog();
+            }
         }
 
         private void barButtonItemExit_ItemClick(object sender, ItemClickEventArgs e)
@@ -201,8 +205,11 @@ namespace UdpLib
             XMLParser<UdpClass> parser2 = new XMLParser<UdpClass>();
 
             // The current parameter list is saved with its mappings. If the window closes without
-            // having connected, this list may be empty, and the next load then finds no mappings.
-            parser.Save(Constant.FcConfigFileName, FcParameterManager.FcParameters);
+            // having received a report, this list is empty and the saved mappings are kept.
+            if (FcParameterManager.FcParameters.Count > 0)
+            {
+                parser.Save(Constant.FcConfigFileName, FcParameterManager.FcParameters);
+            }
 
             parser2.Save(Constant.UdpConfigFileName, FcParameterManager.udp);
         }

@@ -39,6 +39,7 @@ namespace UdpLib
             }
             catch (Exception ex)
             {
+                SmartFrameWork.Console.WriteLine(ex, "Error");
             }
 
 

@@ -113,7 +113,16 @@ namespace UdpLib
             server = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             // The socket binds to ReceivePort (default 8090), not LocalPort, so with the defaults
             // this engine listens on 8090.
-            server.Bind(new IPEndPoint(ip, benchPort));
+            try
+            {
+                server.Bind(new IPEndPoint(ip, benchPort));
+            }
+            catch
+            {
+                // A port already in use leaves no socket open behind it.
+                server.Dispose();
+                throw;
+            }
             Console.WriteLine("Starting ...");
 
             // 开启监听线程
@@ -176,7 +185,17 @@ namespace UdpLib
                 remotePoint = new System.Net.IPEndPoint(System.Net.IPAddress.Any, 0);
                 // One datagram per call, up to 10240 bytes.
                 msg = new byte[1024 * 10];
-                int length = server.ReceiveFrom(msg, ref remotePoint);
+                int length;
+                try
+                {
+                    length = server.ReceiveFrom(msg, ref remotePoint);
+                }
+                catch (SocketException e) when (e.SocketErrorCode == SocketError.ConnectionReset)
+                {
+                    // A send to a peer that is not listening is answered with "port unreachable",
+                    // which Windows reports on the next receive; listening goes on.
+                    continue;
+                }
                 // Zero-length datagrams are skipped, so ProcessMessage never gets an empty string.
                 if (length > 0)
                 {

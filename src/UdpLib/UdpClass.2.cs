@@ -41,8 +41,11 @@ namespace UdpLib
         /// </summary>
         public static void Clear()
         {
-            FcParameters.Clear();
-            FcParameterDic.Clear();
+            lock (FcParameters)
+            {
+                FcParameters.Clear();
+                FcParameterDic.Clear();
+            }
         }
         /// <summary>
         /// Returns false instead of throwing; any exception is written to the console log.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Management;
 using System.Runtime.CompilerServices;
 
@@ -39,6 +40,9 @@ namespace UdpLib
                 if (msg.StartsWith("> ") && msg.EndsWith("<")) //System Parameters
                 {
                     msg = msg.Remove(0, "> ".Length);
+                    // The end marker may follow the last reading directly, so it goes before the
+                    // split.
+                    msg = msg.Remove(msg.Length - "<".Length);
                     list = msg.Split(new[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
                     // At least three header fields are needed before list[0] to list[2] are read.
                     isParameterBlock = list.Length > 2;
@@ -55,9 +59,10 @@ namespace UdpLib
                             bool isDataContain = list.Length > (i + 3);
                             if (isDataContain)
                             {
-                                // Each reading is a name and a number, separated by spaces.
+                                // Each reading is a name and a number with a decimal point, separated
+                                // by spaces, whatever the culture the program runs under.
                                 string[] pair = list[i + 3].Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries);
-                                FcParameterManager.SetValue(pair[0], double.Parse(pair[1]));
+                                FcParameterManager.SetValue(pair[0], double.Parse(pair[1], CultureInfo.InvariantCulture));
                             }
                         }
                     }
@@ -65,6 +70,7 @@ namespace UdpLib
             }
             catch (Exception e)
             {
+                SmartFrameWork.Console.WriteLine(e, "Error");
             }
         }
     }

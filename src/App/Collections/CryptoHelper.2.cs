@@ -196,8 +196,14 @@ namespace App.Collections {
       // FileMode.Create replaces an existing file at this path and truncates it to the new
       // content.
       fileStream = new FileStream((string)data, FileMode.Create, FileAccess.ReadWrite);
-      fileStream.Write(content, 0, content.Length);
-      fileStream.Close();
+      try
+      {
+        fileStream.Write(content, 0, content.Length);
+      }
+      finally
+      {
+        fileStream.Close();
+      }
     }
 
 [MethodImpl(MethodImplOptions.NoInlining)]

@@ -200,7 +200,7 @@ internal sealed partial class CryptoHelper
             symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
             SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
             ICryptoTransform transform;
-            transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, passIV, passBytes);
+            transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, passBytes, passIV);
             MemoryStream memoryStream;
             memoryStream = new MemoryStream();
             CryptoStream cs;
@@ -395,8 +395,10 @@ internal sealed partial class CryptoHelper
         }
         catch
         {
+            // Corrupt data or the other key reaches the caller as the exception, not as a
+            // one-byte array that passes for the plain text.
+            throw;
         }
-        return new byte[1];
     }
 }
 } //end of root namespace
