@@ -40,10 +40,10 @@ namespace App.Collections
 					carry >>= 32;
 				}
 				while (++index < source.Length);
-				// The final carry goes into the spare top limb. Release then normalizes the
-				// result, which can drop that limb when the carry is zero.
+				// The final carry goes into the spare top limb. Normalizing the result can drop
+				// that limb when the carry is zero.
 				result.Limbs[index] = (uint)carry;
-				Release(result);
+				Normalize(result);
 				return result;
 			}
 
@@ -54,7 +54,7 @@ namespace App.Collections
 			/// <param name="o"></param>
 			/// <returns></returns>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public static BigNumber Divide(object e, object o)
+			public static BigNumber Gcd(object e, object o)
 			{
 				BigNumber x = (BigNumber)e;
 				BigNumber y = (BigNumber)o;
@@ -157,7 +157,7 @@ namespace App.Collections
 			/// <param name="o"></param>
 			/// <returns></returns>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public static BigNumber ModPow(object e, object o)
+			public static BigNumber ModInverse(object e, object o)
 			{
 				// A single-limb modulus uses the 32-bit routine.
 				if (((BigNumber)o).Length == 1u)
@@ -181,11 +181,11 @@ namespace App.Collections
 					// third step, because it needs two quotients of history.
 					if (step > 1)
 					{
-						BigNumber next = (BigNumber)ModMultiply(context, p[0], Multiply(p[1], q[0]));
+						BigNumber next = (BigNumber)SubtractMod(context, p[0], Multiply(p[1], q[0]));
 						p[0] = p[1];
 						p[1] = next;
 					}
-					BigNumber[] quotientAndRemainder = (BigNumber[])CreateLimbArray(a, b);
+					BigNumber[] quotientAndRemainder = (BigNumber[])QuotientAndRemainder(a, b);
 					q[0] = q[1];
 					q[1] = quotientAndRemainder[0];
 					r[0] = r[1];
@@ -202,7 +202,7 @@ namespace App.Collections
 				}
 				// Applies one more recurrence step after the loop ends, to produce the final
 				// coefficient.
-				return (BigNumber)ModMultiply(context, p[0], Multiply(p[1], q[0]));
+				return (BigNumber)SubtractMod(context, p[0], Multiply(p[1], q[0]));
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -216,7 +216,7 @@ namespace App.Collections
 			/// Normalizes a big number
 			/// </summary>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static void Release(object e)
+			internal static void Normalize(object e)
 			{
 				((BigNumber)e).Normalize();
 			}
@@ -300,13 +300,13 @@ namespace App.Collections
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static object ModMultiply(object e, object o, object s)
+			internal static object SubtractMod(object e, object o, object s)
 			{
 				return ((ModularContext)e).SubtractMod((BigNumber)o, (BigNumber)s);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static object CreateLimbArray(object e, object o)
+			internal static object QuotientAndRemainder(object e, object o)
 			{
 				return DivideWithRemainder(e, o);
 			}

@@ -14,7 +14,7 @@ namespace App.Collections
                 IsPrepared = true;
                 IsEnabled = false;
                 emptyMarker = "";
-                o1sdq8PAVI = "";
+                defaultText = "";
                 itemList = new System.Collections.ArrayList();
                 historyList = new System.Collections.ArrayList();
                 isDirty = false;
@@ -27,17 +27,17 @@ namespace App.Collections
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object ToHandle(object value)
             {
-                return jFAJJsatM5(value);
+                return ToHandleCore(value);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void FlushStore()
             {
-                NBSFYDSqkuRjrv3ND8.YKklryI1kq();
+                ValueStore.Flush();
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object ReadFromStore(object value)
             {
-                return NBSFYDSqkuRjrv3ND8.aRDlSnWQ5S(value);
+                return ValueStore.Read(value);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object ConcatStrings(object first, object second)
@@ -113,7 +113,7 @@ namespace App.Collections
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void ResetState()
             {
-                nW5d17efrh();
+                ResetStateCore();
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static bool NotEqualText(object first, object second)

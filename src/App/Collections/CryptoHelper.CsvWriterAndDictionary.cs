@@ -11,14 +11,14 @@ namespace App.Collections
 		{
 			/// <summary>
 			/// The first call moves None to Started, and later calls keep the state. Each call
-			/// writes an empty record, which is the buffer contents followed by TO4eZote8I.
+			/// writes an empty record, which is the buffer contents followed by the line end.
 			/// </summary>
 			public void Open()
 			{
 				ThrowIfClosed();
-				if (Xlie1TTT78 == WriterState.None)
+				if (state == WriterState.None)
 				{
-					Xlie1TTT78 = WriterState.Started;
+					state = WriterState.Started;
 				}
 				WriteText("");
 			}
@@ -26,14 +26,14 @@ namespace App.Collections
 			public void WriteLine(string message)
 			{
 				ThrowIfClosed();
-				if (Xlie1TTT78 == WriterState.None)
+				if (state == WriterState.None)
 				{
-					Xlie1TTT78 = WriterState.Started;
+					state = WriterState.Started;
 				}
 				// A null message still writes a terminated empty line.
 				if (message != null)
 				{
-					WriteText((string)ConcatObjects(dfie2PPILW, StringTable.Messages.iAGT7PZUW(2682), message));
+					WriteText((string)ConcatObjects(prefix, StringTable.Messages.iAGT7PZUW(2682), message));
 				}
 				else
 				{
@@ -58,7 +58,7 @@ namespace App.Collections
 					return;
 				}
 				CloseWriter(writer);
-				CloseStream(sKTemnf5xj);
+				CloseStream(stream);
 				disposed = true;
 				// The finalizer path (disposing false) stops here. Only an explicit Dispose
 				// suppresses finalization.
@@ -72,9 +72,9 @@ namespace App.Collections
 			private string QuoteValue(string message)
 			{
 				string result;
-				// When lrge48wJAh is set, the quotes are added before stripping, so stripping runs
+				// When quoteValues is set, the quotes are added before stripping, so stripping runs
 				// over the quoted text as a whole.
-				if (lrge48wJAh)
+				if (quoteValues)
 				{
 					result = StripValue((string)ConcatObjects('"', message, '"'));
 				}
@@ -92,8 +92,7 @@ namespace App.Collections
 			private void Finish()
 			{
 				ThrowIfClosed();
-				WriterState level = Xlie1TTT78;
-				switch (level)
+				switch (state)
 				{
 				case WriterState.None:
 				case WriterState.Started:
@@ -107,7 +106,7 @@ namespace App.Collections
 
 			private void ThrowIfClosed()
 			{
-				if (Xlie1TTT78 == WriterState.Closed)
+				if (state == WriterState.Closed)
 				{
 					throw new InvalidOperationException(StringTable.Messages.iAGT7PZUW(5626));
 				}
@@ -122,7 +121,7 @@ namespace App.Collections
 				}
 				object[] o = new object[4];
 				o[0] = StringTable.Messages.iAGT7PZUW(2682);
-				o[1] = dfie2PPILW;
+				o[1] = prefix;
 				o[2] = StringTable.Messages.iAGT7PZUW(2682);
 				o[3] = message;
 				return (string)ConcatArray(o);
@@ -136,7 +135,7 @@ namespace App.Collections
 
 			private void WriteText(string message)
 			{
-				AppendBuffer((string)ConcatTwo(message, TO4eZote8I));
+				AppendBuffer((string)ConcatTwo(message, newLine));
 			}
 
 			private string StripValue(string value)

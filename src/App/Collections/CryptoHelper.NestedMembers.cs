@@ -9,8 +9,7 @@ using Licensing;
 namespace App.Collections
 {
     /// <summary>
-    /// The fields and members that the nested classes of CryptoHelper use unqualified and no
-    /// first-commit file holds.
+    /// The fields and members that the nested classes of CryptoHelper use unqualified.
     /// </summary>
     internal sealed partial class CryptoHelper
     {
@@ -23,14 +22,14 @@ namespace App.Collections
             private static bool IsPrepared;
             private static bool IsEnabled;
             private static string emptyMarker;
-            private static string o1sdq8PAVI;
+            private static string defaultText;
             private static ArrayList itemList;
             private static ArrayList historyList;
             private static bool isDirty;
 
-            // Nothing in the files says what these do; each has the plainest body its wrapper needs.
-            internal static object jFAJJsatM5(object value) => value;
-            internal static void nW5d17efrh()
+            // Each has the plainest body its wrapper needs.
+            internal static object ToHandleCore(object value) => value;
+            internal static void ResetStateCore()
             {
             }
             internal static object e5eJ25u6uJ() => string.Empty;
@@ -107,14 +106,14 @@ namespace App.Collections
 
         internal partial class CsvWriter
         {
-            private WriterState Xlie1TTT78;
-            private string TO4eZote8I;
+            private WriterState state;
+            private string newLine;
             private StringBuilder buffer;
-            private string dfie2PPILW;
+            private string prefix;
             private TextWriter writer;
-            private Stream sKTemnf5xj;
+            private Stream stream;
             private bool disposed;
-            private bool lrge48wJAh;
+            private bool quoteValues;
         }
 
         internal sealed partial class ListBackedDictionary

@@ -225,13 +225,13 @@ namespace App.Collections
         /// The store behind ColorCodec's FlushStore and ReadFromStore. It holds nothing: there is
         /// nothing to flush, and every read finds nothing.
         /// </summary>
-        internal static class NBSFYDSqkuRjrv3ND8
+        internal static class ValueStore
         {
-            internal static void YKklryI1kq()
+            internal static void Flush()
             {
             }
 
-            internal static object aRDlSnWQ5S(object value) => null;
+            internal static object Read(object value) => null;
         }
     }
 }
