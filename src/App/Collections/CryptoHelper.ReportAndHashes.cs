@@ -107,8 +107,7 @@ namespace App.Collections {
 [MethodImpl(MethodImplOptions.NoInlining)]
     public static string ComputeObjectHashString(object input)
     {
-      byte[] textToHash;
-      textToHash = (byte[])EncodeString(GetUnicodeEncoding(), input);
+      byte[] textToHash = (byte[])EncodeString(GetUnicodeEncoding(), input);
       HashAlgorithm hashAlgorithm = null;
       try
       {
@@ -120,18 +119,17 @@ namespace App.Collections {
       {
         hashAlgorithm = new SHA256Managed();
       }
-      byte[] hashedBytes = (byte[])hashAlgorithm.ComputeHash(textToHash);
+      byte[] hashedBytes = hashAlgorithm.ComputeHash(textToHash);
 
-      // This returns the text form from ConvertBytesToText. ComputeObjectHashText hashes the same
+      // This returns the text form from CompressAndEncode. ComputeObjectHashText hashes the same
       // bytes but returns Base64, so the two strings for one input are not interchangeable.
-      return (string)CompressAndEncode(hashedBytes);
+      return CompressAndEncode(hashedBytes);
     }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
     public static byte[] ComputeSha256Bytes(object input)
     {
-      byte[] textToHash = null;
-      textToHash = (byte[])EncodeString(GetUnicodeEncoding(), input);
+      byte[] textToHash = (byte[])EncodeString(GetUnicodeEncoding(), input);
       HashAlgorithm hashAlgorithm = null;
       try
       {
@@ -141,19 +139,17 @@ namespace App.Collections {
       {
         hashAlgorithm = new SHA256Managed();
       }
-      return (byte[])hashAlgorithm.ComputeHash(textToHash);
+      return hashAlgorithm.ComputeHash(textToHash);
     }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
     public static byte[] ComputeSha256Digest(object input)
     {
-      byte[] textToHash = null;
-      textToHash = (byte[])EncodeString(GetUnicodeEncoding(), input);
+      byte[] textToHash = (byte[])EncodeString(GetUnicodeEncoding(), input);
       // The encoded bytes are reversed in place before hashing, so this digest differs from
       // ComputeSha256Bytes for the same input. The reversal runs over single bytes, not
       // characters.
       ReverseArray(textToHash);
-      byte[] rs = textToHash;
       HashAlgorithm hashAlgorithm = null;
       try
       {
@@ -163,7 +159,7 @@ namespace App.Collections {
       {
         hashAlgorithm = new SHA256Managed();
       }
-      return (byte[])hashAlgorithm.ComputeHash(rs);
+      return hashAlgorithm.ComputeHash(textToHash);
     }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
@@ -179,7 +175,7 @@ namespace App.Collections {
       {
         hashAlgorithm = new SHA256Managed();
       }
-      byte[] hashedBytes = (byte[])hashAlgorithm.ComputeHash(textToHash);
+      byte[] hashedBytes = hashAlgorithm.ComputeHash(textToHash);
 
       return (string)ToBase64(hashedBytes);
     }

@@ -56,8 +56,7 @@ internal sealed partial class CryptoHelper
     
     internal void PrepareKeyMaterial()
     {
-        string q;
-        q = StringTable.Messages.GetString(2696);
+        string q = StringTable.Messages.GetString(2696);
         if (GetTextLength(q) == 12)
             q = (string) ConcatPair(q, StringTable.Messages.GetString(2748));
     }
@@ -74,58 +73,45 @@ internal sealed partial class CryptoHelper
     
     public byte[] EncryptFileToBytes(string FileName, bool Key)
     {
-        FileStream FileStream;
-        FileStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-        byte[] buffer;
-        buffer = new byte[GetStreamLength(FileStream)];
-        ReadStreamBytes(FileStream, buffer, 0, buffer.Length);
-        CloseStream(FileStream);
-        MemoryStream MemoryStream;
-        MemoryStream = new MemoryStream();
-        WriteStreamBytes(MemoryStream, buffer, 0, buffer.Length);
-        return EncryptStream(MemoryStream, Key);
+        FileStream fileStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+        byte[] buffer = new byte[GetStreamLength(fileStream)];
+        ReadStreamBytes(fileStream, buffer, 0, buffer.Length);
+        CloseStream(fileStream);
+        MemoryStream memoryStream = new MemoryStream();
+        WriteStreamBytes(memoryStream, buffer, 0, buffer.Length);
+        return EncryptStream(memoryStream, Key);
     }
     
     public void EncryptTextToFile(string Text, string FileName)
     {
-        MemoryStream MemoryStream;
-        MemoryStream = new MemoryStream();
-        byte[] Decrypted;
-        Decrypted = (byte[]) EncodeString(GetUnicodeEncoding(), Text);
-        WriteStreamBytes(MemoryStream, Decrypted, 0, Decrypted.Length);
-        byte[] EncryptedFile;
-        EncryptedFile = EncryptStream(MemoryStream, true);
+        MemoryStream memoryStream = new MemoryStream();
+        byte[] Decrypted = (byte[]) EncodeString(GetUnicodeEncoding(), Text);
+        WriteStreamBytes(memoryStream, Decrypted, 0, Decrypted.Length);
+        byte[] EncryptedFile = EncryptStream(memoryStream, true);
         CreateDirectory(GetParentDirectory(FileName));
-        FileStream FileStream;
-        FileStream = new FileStream(FileName, FileMode.Create, FileAccess.ReadWrite);
-        WriteStreamBytes(FileStream, EncryptedFile, 0, EncryptedFile.Length);
-        CloseStream(FileStream);
+        FileStream fileStream = new FileStream(FileName, FileMode.Create, FileAccess.ReadWrite);
+        WriteStreamBytes(fileStream, EncryptedFile, 0, EncryptedFile.Length);
+        CloseStream(fileStream);
     }
     
     public string DecryptFileToText(string Path)
     {
-        MemoryStream MemoryStream;
-        MemoryStream = new MemoryStream();
-        FileStream FileStream;
-        FileStream = new FileStream(Path, FileMode.Open, FileAccess.Read);
-        byte[] buffer;
-        buffer = new byte[GetStreamLength(FileStream)];
-        ReadStreamBytes(FileStream, buffer, 0, buffer.Length);
-        CloseStream(FileStream);
-        WriteStreamBytes(MemoryStream, buffer, 0, buffer.Length);
-        byte[] DecryptedFile;
-        DecryptedFile = DecryptStreamToBytes(MemoryStream, true);
+        MemoryStream memoryStream = new MemoryStream();
+        FileStream fileStream = new FileStream(Path, FileMode.Open, FileAccess.Read);
+        byte[] buffer = new byte[GetStreamLength(fileStream)];
+        ReadStreamBytes(fileStream, buffer, 0, buffer.Length);
+        CloseStream(fileStream);
+        WriteStreamBytes(memoryStream, buffer, 0, buffer.Length);
+        byte[] DecryptedFile = DecryptStreamToBytes(memoryStream, true);
         return (string) DecodeBytes(GetUnicodeEncoding(), DecryptedFile, 0, DecryptedFile.Length);
     }
     
     public byte[] ReadFileBytesWithKey(string Path, byte[] Key)
     {
-        FileStream FileStream;
-        FileStream = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.Read);
-        byte[] buffer;
-        buffer = new byte[GetStreamLength(FileStream)];
-        ReadStreamBytes(FileStream, buffer, 0, buffer.Length);
-        CloseStream(FileStream);
+        FileStream fileStream = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.Read);
+        byte[] buffer = new byte[GetStreamLength(fileStream)];
+        ReadStreamBytes(fileStream, buffer, 0, buffer.Length);
+        CloseStream(fileStream);
         return EncryptToBytes(buffer, Key);
     }
     
@@ -134,42 +120,32 @@ internal sealed partial class CryptoHelper
         int i = 0;
         try
         {
-            string pwd;
-            string iv;
-            pwd = (string) PlainText;
-            iv = (string) KeyText;
+            string pwd = (string) PlainText;
+            string iv = (string) KeyText;
             if (blnKey)
             {
                 pwd = (string) CipherText;
                 iv = (string) IvText;
             }
-            byte[] key;
-            key = new byte[GetTextLength(pwd)];
+            byte[] key = new byte[GetTextLength(pwd)];
             for (int j = 0; j < GetTextLength(pwd); j++)
             {
                 key[j] = CharToByte(GetCharAt(pwd, j));
             }
-            byte[] ivc;
-            ivc = new byte[GetTextLength(iv)];
+            byte[] ivc = new byte[GetTextLength(iv)];
             for (int num = 0; num < GetTextLength(iv); num++)
             {
                 ivc[num] = CharToByte(GetCharAt(iv, num));
             }
-            SymmetricAlgorithm symmetricAlgorithm;
-            symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
+            SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
             SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
-            ICryptoTransform transform;
-            transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, key, ivc);
-            MemoryStream memoryStream;
-            memoryStream = new MemoryStream();
-            CryptoStream cs;
-            cs = new CryptoStream((Stream) memoryStream, transform, CryptoStreamMode.Write);
-            byte[] inputBytes;
-            inputBytes = (byte[]) ToByteArray(msInput);
+            ICryptoTransform transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, key, ivc);
+            MemoryStream memoryStream = new MemoryStream();
+            CryptoStream cs = new CryptoStream(memoryStream, transform, CryptoStreamMode.Write);
+            byte[] inputBytes = (byte[]) ToByteArray(msInput);
             WriteStreamBytes(cs, inputBytes, 0, inputBytes.Length);
             FlushCryptoStream(cs);
-            byte[] array;
-            array = (byte[]) ToByteArray(memoryStream);
+            byte[] array = (byte[]) ToByteArray(memoryStream);
             CloseStream(memoryStream);
             CloseStream(cs);
             return array;
@@ -192,25 +168,14 @@ internal sealed partial class CryptoHelper
         int i = 0;
         try
         {
-            byte[] passBytes;
-            passBytes = Key;
-            byte[] passIV;
-            passIV = IV;
-            SymmetricAlgorithm symmetricAlgorithm;
-            symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
+            SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
             SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
-            ICryptoTransform transform;
-            transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, passBytes, passIV);
-            MemoryStream memoryStream;
-            memoryStream = new MemoryStream();
-            CryptoStream cs;
-            cs = new CryptoStream((Stream) memoryStream, transform, CryptoStreamMode.Write);
-            byte[] inputBytes;
-            inputBytes = msInput;
-            WriteStreamBytes(cs, inputBytes, 0, inputBytes.Length);
+            ICryptoTransform transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, Key, IV);
+            MemoryStream memoryStream = new MemoryStream();
+            CryptoStream cs = new CryptoStream(memoryStream, transform, CryptoStreamMode.Write);
+            WriteStreamBytes(cs, msInput, 0, msInput.Length);
             FlushCryptoStream(cs);
-            byte[] array;
-            array = (byte[]) ToByteArray(memoryStream);
+            byte[] array = (byte[]) ToByteArray(memoryStream);
             CloseStream(memoryStream);
             CloseStream(cs);
             return array;
@@ -233,42 +198,31 @@ internal sealed partial class CryptoHelper
         int i = 0;
         try
         {
-            string pwd;
-            string iv;
-            pwd = (string) PlainText;
-            iv = (string) KeyText;
+            string pwd = (string) PlainText;
+            string iv = (string) KeyText;
             if (blnKey)
             {
                 pwd = (string) CipherText;
                 iv = (string) IvText;
             }
-            byte[] key;
-            key = new byte[GetTextLength(pwd)];
+            byte[] key = new byte[GetTextLength(pwd)];
             for (int j = 0; j < GetTextLength(pwd); j++)
             {
                 key[j] = CharToByte(GetCharAt(pwd, j));
             }
-            byte[] ivc;
-            ivc = new byte[GetTextLength(iv)];
+            byte[] ivc = new byte[GetTextLength(iv)];
             for (int num = 0; num < GetTextLength(iv); num++)
             {
                 ivc[num] = CharToByte(GetCharAt(iv, num));
             }
-            SymmetricAlgorithm symmetricAlgorithm;
-            symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
+            SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
             SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
-            ICryptoTransform transform;
-            transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, key, ivc);
-            MemoryStream memoryStream;
-            memoryStream = new MemoryStream();
-            CryptoStream cs;
-            cs = new CryptoStream((Stream) memoryStream, transform, CryptoStreamMode.Write);
-            byte[] inputBytes;
-            inputBytes = msInput;
-            WriteStreamBytes(cs, inputBytes, 0, inputBytes.Length);
+            ICryptoTransform transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, key, ivc);
+            MemoryStream memoryStream = new MemoryStream();
+            CryptoStream cs = new CryptoStream(memoryStream, transform, CryptoStreamMode.Write);
+            WriteStreamBytes(cs, msInput, 0, msInput.Length);
             FlushCryptoStream(cs);
-            byte[] array;
-            array = (byte[]) ToByteArray(memoryStream);
+            byte[] array = (byte[]) ToByteArray(memoryStream);
             CloseStream(memoryStream);
             CloseStream(cs);
             return array;
@@ -291,33 +245,23 @@ internal sealed partial class CryptoHelper
         int i = 0;
         try
         {
-            string iv;
-            iv = (string) KeyText;
+            string iv = (string) KeyText;
             if (blnKey)
                 iv = (string) IvText;
-            byte[] passBytes;
-            passBytes = Key;
-            byte[] ivc;
-            ivc = new byte[GetTextLength(iv)];
+            byte[] ivc = new byte[GetTextLength(iv)];
             for (int j = 0; j < GetTextLength(iv); j++)
             {
                 ivc[j] = CharToByte(GetCharAt(iv, j));
             }
-            SymmetricAlgorithm symmetricAlgorithm;
-            symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
+            SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
             SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
-            ICryptoTransform transform;
-            transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, passBytes, ivc);
-            MemoryStream memoryStream;
-            memoryStream = new MemoryStream();
-            CryptoStream cs;
-            cs = new CryptoStream((Stream) memoryStream, transform, CryptoStreamMode.Write);
-            byte[] inputBytes;
-            inputBytes = (byte[]) ToByteArray(msInput);
+            ICryptoTransform transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, Key, ivc);
+            MemoryStream memoryStream = new MemoryStream();
+            CryptoStream cs = new CryptoStream(memoryStream, transform, CryptoStreamMode.Write);
+            byte[] inputBytes = (byte[]) ToByteArray(msInput);
             WriteStreamBytes(cs, inputBytes, 0, inputBytes.Length);
             FlushCryptoStream(cs);
-            byte[] array;
-            array = (byte[]) ToByteArray(memoryStream);
+            byte[] array = (byte[]) ToByteArray(memoryStream);
             CloseStream(memoryStream);
             CloseStream(cs);
             return array;
@@ -337,58 +281,45 @@ internal sealed partial class CryptoHelper
     
     public byte[] DecryptFileToBytes(string Path, bool Key)
     {
-        MemoryStream MemoryStream;
-        FileStream FileStream;
-        FileStream = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.Read);
-        byte[] buffer;
-        buffer = new byte[GetStreamLength(FileStream)];
-        ReadStreamBytes(FileStream, buffer, 0, buffer.Length);
-        MemoryStream = new MemoryStream();
-        WriteStreamBytes(MemoryStream, buffer, 0, buffer.Length);
-        CloseStream(FileStream);
-        return DecryptStreamToBytes(MemoryStream, Key);
+        FileStream fileStream = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.Read);
+        byte[] buffer = new byte[GetStreamLength(fileStream)];
+        ReadStreamBytes(fileStream, buffer, 0, buffer.Length);
+        MemoryStream memoryStream = new MemoryStream();
+        WriteStreamBytes(memoryStream, buffer, 0, buffer.Length);
+        CloseStream(fileStream);
+        return DecryptStreamToBytes(memoryStream, Key);
     }
     
     public byte[] DecryptStreamToBytes(MemoryStream msInput, bool blnKey)
     {
         try
         {
-            string pwd;
-            pwd = (string) PlainText;
-            string iv;
-            iv = (string) KeyText;
+            string pwd = (string) PlainText;
+            string iv = (string) KeyText;
             if (blnKey)
             {
                 pwd = (string) CipherText;
                 iv = (string) IvText;
             }
-            byte[] key;
-            key = new byte[GetTextLength(pwd)];
+            byte[] key = new byte[GetTextLength(pwd)];
             for (int j = 0; j < GetTextLength(pwd); j++)
             {
                 key[j] = CharToByte(GetCharAt(pwd, j));
             }
-            byte[] ivc;
-            ivc = new byte[GetTextLength(iv)];
+            byte[] ivc = new byte[GetTextLength(iv)];
             for (int num = 0; num < GetTextLength(iv); num++)
             {
                 ivc[num] = CharToByte(GetCharAt(iv, num));
             }
-            SymmetricAlgorithm symmetricAlgorithm;
-            symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
+            SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
             SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
-            ICryptoTransform transform;
-            transform = (ICryptoTransform) CreateDecryptor2(symmetricAlgorithm, key, ivc);
-            MemoryStream memoryStream;
-            memoryStream = new MemoryStream();
-            CryptoStream cs;
-            cs = new CryptoStream((Stream) memoryStream, transform, CryptoStreamMode.Write);
-            byte[] inputBytes;
-            inputBytes = (byte[]) ToByteArray(msInput);
+            ICryptoTransform transform = (ICryptoTransform) CreateDecryptor2(symmetricAlgorithm, key, ivc);
+            MemoryStream memoryStream = new MemoryStream();
+            CryptoStream cs = new CryptoStream(memoryStream, transform, CryptoStreamMode.Write);
+            byte[] inputBytes = (byte[]) ToByteArray(msInput);
             WriteStreamBytes(cs, inputBytes, 0, inputBytes.Length);
             FlushCryptoStream(cs);
-            byte[] array;
-            array = (byte[]) ToByteArray(memoryStream);
+            byte[] array = (byte[]) ToByteArray(memoryStream);
             CloseStream(memoryStream);
             CloseStream(cs);
             return array;
