@@ -125,8 +125,8 @@ namespace ProgressDialog
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			protected override void OnPaint(PaintEventArgs e)
 			{
-				Color color = gradientBegin;
-				Color color2 = gradientEnd;
+				Color beginColor = gradientBegin;
+				Color endColor = gradientEnd;
 				LinearGradientMode linearGradientMode;
 				// The vertical flag selects a Horizontal gradient, so when it is true the colours
 				// change from left to right.
@@ -142,8 +142,8 @@ namespace ProgressDialog
 				// affect the direction.
 				if (!diagonal)
 				{
-					color = gradientEnd;
-					color2 = gradientBegin;
+					beginColor = gradientEnd;
+					endColor = gradientBegin;
 				}
 				// When blended is true, a diagonal direction replaces the one chosen from
 				// vertical, and forwardDiagonal picks which diagonal.
@@ -170,16 +170,15 @@ namespace ProgressDialog
 				}
 				// The brush spans the whole panel rather than e.ClipRectangle, so a partial
 				// repaint still lines up with the rest of the gradient.
-				Rectangle clipRectangle = new Rectangle(0, 0, base.Width, base.Height);
-				using LinearGradientBrush linearGradientBrush = new LinearGradientBrush(clipRectangle, color, color2, linearGradientMode);
+				Rectangle bounds = new Rectangle(0, 0, base.Width, base.Height);
+				using LinearGradientBrush linearGradientBrush = new LinearGradientBrush(bounds, beginColor, endColor, linearGradientMode);
 				if (bellShape)
 				{
 					// With a focus of 0.7, the pure end colour sits 70% of the way across. It
 					// fades back toward the begin colour on both sides.
 					linearGradientBrush.SetSigmaBellShape(0.7f);
 				}
-				e.Graphics.FillRectangle(linearGradientBrush, clipRectangle);
-				using SolidBrush foreColorBrush = new SolidBrush(base.ForeColor);
+				e.Graphics.FillRectangle(linearGradientBrush, bounds);
 			}
 		}
 
