@@ -87,8 +87,7 @@ namespace UdpLib
 
             // On a first run there is no saved file, so the mapping table stays empty and every
             // parameter starts unmapped.
-            bool f = File.Exists(Constant.FcConfigFileName);
-            if (f)
+            if (File.Exists(Constant.FcConfigFileName))
             {
                 List<FcParameter> list = parser.Open(Constant.FcConfigFileName);
 
@@ -96,8 +95,7 @@ namespace UdpLib
                 {
                     // Only parameters with a non-empty mapping are remembered. Unmapped entries in
                     // the saved list are ignored.
-                    bool ret = string.IsNullOrEmpty(a.Mapping);
-                    if (! ret)
+                    if (!string.IsNullOrEmpty(a.Mapping))
                     {
                         FcParameterMappingDic.Add(a.Name, a.Mapping);
                     }
@@ -202,7 +200,7 @@ namespace UdpLib
             }
 
             XMLParser<List<FcParameter>> parser = new XMLParser<List<FcParameter>>();
-            XMLParser<UdpClass> parser2 = new XMLParser<UdpClass>();
+            XMLParser<UdpClass> udpParser = new XMLParser<UdpClass>();
 
             // The current parameter list is saved with its mappings. If the window closes without
             // having received a report, this list is empty and the saved mappings are kept.
@@ -211,7 +209,7 @@ namespace UdpLib
                 parser.Save(Constant.FcConfigFileName, FcParameterManager.FcParameters);
             }
 
-            parser2.Save(Constant.UdpConfigFileName, FcParameterManager.udp);
+            udpParser.Save(Constant.UdpConfigFileName, FcParameterManager.udp);
         }
 
         private void timer1_Tick(object sender, EventArgs e)

@@ -56,13 +56,13 @@ namespace UdpLib
         }
 
         /// <summary>远程机器端口定义</summary>
-        private int benchPort;
+        private int receivePort;
         public int ReceivePort
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return benchPort; }
+            get { return receivePort; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { benchPort = value; }
+            set { receivePort = value; }
         }
         #endregion 定义常量
 
@@ -73,7 +73,7 @@ namespace UdpLib
             // Default ports: 8091 is the send target, 8090 the bound port.
             localPort = 8091;
             benchIP = StringTable.Messages.GetString(2652);
-            benchPort = 8090;
+            receivePort = 8090;
         }
 
         [XmlIgnore]
@@ -115,7 +115,7 @@ namespace UdpLib
             // this engine listens on 8090.
             try
             {
-                server.Bind(new IPEndPoint(ip, benchPort));
+                server.Bind(new IPEndPoint(ip, receivePort));
             }
             catch
             {
