@@ -109,7 +109,7 @@ namespace App.Collections
         internal static object DecryptStream(object helper, object stream, object key, bool blnKey)
         {
             CryptoHelper cryptoHelper = (CryptoHelper)helper;
-            string iv = (string)(blnKey ? cryptoHelper.IvText : cryptoHelper.KeyText);
+            string iv = (string)(blnKey ? cryptoHelper.SecondIvText : cryptoHelper.FirstIvText);
             byte[] ivc = new byte[GetTextLength(iv)];
             for (int j = 0; j < ivc.Length; j++)
             {

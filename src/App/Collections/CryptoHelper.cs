@@ -7,10 +7,10 @@ namespace App.Collections
 {
 internal sealed partial class CryptoHelper
 {
-    private object PlainText;
-    private object CipherText;
-    private object KeyText;
-    private object IvText;
+    private object FirstKeyText;
+    private object SecondKeyText;
+    private object FirstIvText;
+    private object SecondIvText;
 
     private static object cachedSerial;
     private static bool cachedFlagOne;
@@ -64,10 +64,10 @@ internal sealed partial class CryptoHelper
     public CryptoHelper()
     {
         TriggerSetup();
-        PlainText = StringTable.Messages.GetString(2754);
-        KeyText = StringTable.Messages.GetString(2822);
-        CipherText = StringTable.Messages.GetString(2858);
-        IvText = StringTable.Messages.GetString(2926);
+        FirstKeyText = StringTable.Messages.GetString(2754);
+        FirstIvText = StringTable.Messages.GetString(2822);
+        SecondKeyText = StringTable.Messages.GetString(2858);
+        SecondIvText = StringTable.Messages.GetString(2926);
     }
 
     
@@ -120,12 +120,12 @@ internal sealed partial class CryptoHelper
         int i = 0;
         try
         {
-            string pwd = (string) PlainText;
-            string iv = (string) KeyText;
+            string pwd = (string) FirstKeyText;
+            string iv = (string) FirstIvText;
             if (blnKey)
             {
-                pwd = (string) CipherText;
-                iv = (string) IvText;
+                pwd = (string) SecondKeyText;
+                iv = (string) SecondIvText;
             }
             byte[] key = new byte[GetTextLength(pwd)];
             for (int j = 0; j < GetTextLength(pwd); j++)
@@ -198,12 +198,12 @@ internal sealed partial class CryptoHelper
         int i = 0;
         try
         {
-            string pwd = (string) PlainText;
-            string iv = (string) KeyText;
+            string pwd = (string) FirstKeyText;
+            string iv = (string) FirstIvText;
             if (blnKey)
             {
-                pwd = (string) CipherText;
-                iv = (string) IvText;
+                pwd = (string) SecondKeyText;
+                iv = (string) SecondIvText;
             }
             byte[] key = new byte[GetTextLength(pwd)];
             for (int j = 0; j < GetTextLength(pwd); j++)
@@ -245,9 +245,9 @@ internal sealed partial class CryptoHelper
         int i = 0;
         try
         {
-            string iv = (string) KeyText;
+            string iv = (string) FirstIvText;
             if (blnKey)
-                iv = (string) IvText;
+                iv = (string) SecondIvText;
             byte[] ivc = new byte[GetTextLength(iv)];
             for (int j = 0; j < GetTextLength(iv); j++)
             {
@@ -294,12 +294,12 @@ internal sealed partial class CryptoHelper
     {
         try
         {
-            string pwd = (string) PlainText;
-            string iv = (string) KeyText;
+            string pwd = (string) FirstKeyText;
+            string iv = (string) FirstIvText;
             if (blnKey)
             {
-                pwd = (string) CipherText;
-                iv = (string) IvText;
+                pwd = (string) SecondKeyText;
+                iv = (string) SecondIvText;
             }
             byte[] key = new byte[GetTextLength(pwd)];
             for (int j = 0; j < GetTextLength(pwd); j++)
