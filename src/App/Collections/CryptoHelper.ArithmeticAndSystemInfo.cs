@@ -17,15 +17,15 @@ namespace App.Collections
 			/// <summary>
 			/// Multiplies a big number by a single word
 			/// </summary>
-			/// <param name="e"></param>
-			/// <param name="o"></param>
+			/// <param name="value"></param>
+			/// <param name="multiplier"></param>
 			/// <returns></returns>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public static BigNumber MultiplyByUInt(object e, uint o)
+			public static BigNumber MultiplyByUInt(object value, uint multiplier)
 			{
 				// Needs Length >= 1: the do-while reads the limb at index 0 before it tests the
 				// length.
-				BigNumber source = (BigNumber)e;
+				BigNumber source = (BigNumber)value;
 				// One extra limb is reserved because a product of an n-limb value and a word fits
 				// in n + 1 limbs.
 				BigNumber result = new BigNumber(Sign.Positive, source.Length + 1u);
@@ -35,7 +35,7 @@ namespace App.Collections
 				{
 					// Fits in 64 bits: (2^32-1)^2 + (2^32-1) = 2^64 - 2^32. For example,
 					// 0xFFFFFFFF * 2 gives limb 0xFFFFFFFE and a carry of 1.
-					carry += (ulong)source.Limbs[index] * (ulong)o;
+					carry += (ulong)source.Limbs[index] * (ulong)multiplier;
 					result.Limbs[index] = (uint)carry;
 					carry >>= 32;
 				}
@@ -50,14 +50,14 @@ namespace App.Collections
 			/// <summary>
 			/// Greatest common divisor of two big numbers
 			/// </summary>
-			/// <param name="e"></param>
-			/// <param name="o"></param>
+			/// <param name="first"></param>
+			/// <param name="second"></param>
 			/// <returns></returns>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public static BigNumber Gcd(object e, object o)
+			public static BigNumber Gcd(object first, object second)
 			{
-				BigNumber x = (BigNumber)e;
-				BigNumber y = (BigNumber)o;
+				BigNumber x = (BigNumber)first;
+				BigNumber y = (BigNumber)second;
 				BigNumber previous = y;
 				// Euclid's steps run on big numbers until x fits in one word. The pair is then
 				// finished with 32-bit arithmetic.
@@ -112,17 +112,17 @@ namespace App.Collections
 			/// <summary>
 			/// Modular inverse of a big number modulo a single word
 			/// </summary>
-			/// <param name="e"></param>
-			/// <param name="o"></param>
+			/// <param name="value"></param>
+			/// <param name="modulus"></param>
 			/// <returns></returns>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public static uint ComputeInverseMod(object e, uint o)
+			public static uint ComputeInverseMod(object value, uint modulus)
 			{
 				// Extended Euclid with the signs dropped. x and y hold coefficient magnitudes
-				// whose signs alternate. That is why one exit returns y and the other returns o -
-				// x.
-				uint u = o;
-				uint v = RemainderUInt(e, o);
+				// whose signs alternate. That is why one exit returns y and the other returns
+				// modulus - x.
+				uint u = modulus;
+				uint v = RemainderUInt(value, modulus);
 				uint x = 0u;
 				uint y = 1u;
 				while (v != 0u)
@@ -135,14 +135,14 @@ namespace App.Collections
 					u %= v;
 					// A zero remainder before reaching 1 means the inputs share a factor, and 0
 					// signals that no inverse exists. This also covers a value that is a multiple
-					// of o.
+					// of the modulus.
 					if (u == 0u)
 					{
 						return 0u;
 					}
 					if (u == 1u)
 					{
-						return o - x;
+						return modulus - x;
 					}
 					y += v / u * x;
 					v %= u;
@@ -153,16 +153,16 @@ namespace App.Collections
 			/// <summary>
 			/// Modular inverse of a big number modulo another big number
 			/// </summary>
-			/// <param name="e"></param>
-			/// <param name="o"></param>
+			/// <param name="value"></param>
+			/// <param name="modulus"></param>
 			/// <returns></returns>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public static BigNumber ModInverse(object e, object o)
+			public static BigNumber ModInverse(object value, object modulus)
 			{
 				// A single-limb modulus uses the 32-bit routine.
-				if (((BigNumber)o).Length == 1u)
+				if (((BigNumber)modulus).Length == 1u)
 				{
-					return (BigNumber)BoxUInt(InverseMod(e, ((BigNumber)o).Limbs[0]));
+					return (BigNumber)BoxUInt(InverseMod(value, ((BigNumber)modulus).Limbs[0]));
 				}
 				BigNumber[] p = new BigNumber[2];
 				p[0] = (BigNumber)BoxInt(0);
@@ -172,12 +172,12 @@ namespace App.Collections
 				r[0] = (BigNumber)BoxInt(0);
 				r[1] = (BigNumber)BoxInt(0);
 				int step = 0;
-				BigNumber a = (BigNumber)o;
-				BigNumber b = (BigNumber)e;
-				ModularContext context = new ModularContext((BigNumber)o);
+				BigNumber a = (BigNumber)modulus;
+				BigNumber b = (BigNumber)value;
+				ModularContext context = new ModularContext((BigNumber)modulus);
 				while (IsNotEqualTo(b, 0u))
 				{
-					// The p recurrence p[i] = p[i-2] - p[i-1]*q[i-2] (mod o) starts only from the
+					// The p recurrence p[i] = p[i-2] - p[i-1]*q[i-2] (mod modulus) starts only from the
 					// third step, because it needs two quotients of history.
 					if (step > 1)
 					{

@@ -20,7 +20,7 @@ namespace App.Collections
         }
 
         /// <summary>
-        /// The modulus that ArithmeticKernels.ModPow reduces by.
+        /// The modulus that ArithmeticKernels.ModInverse reduces by.
         /// </summary>
         internal sealed class ModularContext
         {
