@@ -94,8 +94,8 @@ namespace App.Collections
         // Symmetric encryption.
         internal static object GetCryptoProvider() => SymmetricAlgorithm.Create();
         internal static void SetCipherMode(object algorithm, CipherMode mode) => ((SymmetricAlgorithm)algorithm).Mode = mode;
-        internal static object CreateEncryptor2(object algorithm, byte[] key, byte[] iv) => ((SymmetricAlgorithm)algorithm).CreateEncryptor(key, iv);
-        internal static object CreateDecryptor2(object algorithm, byte[] key, byte[] iv) => ((SymmetricAlgorithm)algorithm).CreateDecryptor(key, iv);
+        internal static object CreateEncryptor(object algorithm, byte[] key, byte[] iv) => ((SymmetricAlgorithm)algorithm).CreateEncryptor(key, iv);
+        internal static object CreateDecryptor(object algorithm, byte[] key, byte[] iv) => ((SymmetricAlgorithm)algorithm).CreateDecryptor(key, iv);
         internal static void FlushCryptoStream(object cryptoStream) => ((CryptoStream)cryptoStream).FlushFinalBlock();
 
         // Encrypts the bytes with the given key, through EncryptStreamWithKey and its second IV.
@@ -117,7 +117,7 @@ namespace App.Collections
             }
             SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm)GetCryptoProvider();
             SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
-            ICryptoTransform transform = (ICryptoTransform)CreateDecryptor2(symmetricAlgorithm, (byte[])key, ivc);
+            ICryptoTransform transform = (ICryptoTransform)CreateDecryptor(symmetricAlgorithm, (byte[])key, ivc);
             using (CryptoStream cs = new CryptoStream((Stream)stream, transform, CryptoStreamMode.Read))
             {
                 MemoryStream output = new MemoryStream();

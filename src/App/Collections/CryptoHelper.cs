@@ -139,7 +139,7 @@ internal sealed partial class CryptoHelper
             }
             SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
             SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
-            ICryptoTransform transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, key, ivc);
+            ICryptoTransform transform = (ICryptoTransform) CreateEncryptor(symmetricAlgorithm, key, ivc);
             MemoryStream memoryStream = new MemoryStream();
             CryptoStream cs = new CryptoStream(memoryStream, transform, CryptoStreamMode.Write);
             byte[] inputBytes = (byte[]) ToByteArray(msInput);
@@ -170,7 +170,7 @@ internal sealed partial class CryptoHelper
         {
             SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
             SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
-            ICryptoTransform transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, Key, IV);
+            ICryptoTransform transform = (ICryptoTransform) CreateEncryptor(symmetricAlgorithm, Key, IV);
             MemoryStream memoryStream = new MemoryStream();
             CryptoStream cs = new CryptoStream(memoryStream, transform, CryptoStreamMode.Write);
             WriteStreamBytes(cs, msInput, 0, msInput.Length);
@@ -217,7 +217,7 @@ internal sealed partial class CryptoHelper
             }
             SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
             SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
-            ICryptoTransform transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, key, ivc);
+            ICryptoTransform transform = (ICryptoTransform) CreateEncryptor(symmetricAlgorithm, key, ivc);
             MemoryStream memoryStream = new MemoryStream();
             CryptoStream cs = new CryptoStream(memoryStream, transform, CryptoStreamMode.Write);
             WriteStreamBytes(cs, msInput, 0, msInput.Length);
@@ -255,7 +255,7 @@ internal sealed partial class CryptoHelper
             }
             SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
             SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
-            ICryptoTransform transform = (ICryptoTransform) CreateEncryptor2(symmetricAlgorithm, Key, ivc);
+            ICryptoTransform transform = (ICryptoTransform) CreateEncryptor(symmetricAlgorithm, Key, ivc);
             MemoryStream memoryStream = new MemoryStream();
             CryptoStream cs = new CryptoStream(memoryStream, transform, CryptoStreamMode.Write);
             byte[] inputBytes = (byte[]) ToByteArray(msInput);
@@ -313,7 +313,7 @@ internal sealed partial class CryptoHelper
             }
             SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm) GetCryptoProvider();
             SetCipherMode(symmetricAlgorithm, CipherMode.CBC);
-            ICryptoTransform transform = (ICryptoTransform) CreateDecryptor2(symmetricAlgorithm, key, ivc);
+            ICryptoTransform transform = (ICryptoTransform) CreateDecryptor(symmetricAlgorithm, key, ivc);
             MemoryStream memoryStream = new MemoryStream();
             CryptoStream cs = new CryptoStream(memoryStream, transform, CryptoStreamMode.Write);
             byte[] inputBytes = (byte[]) ToByteArray(msInput);
